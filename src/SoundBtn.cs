@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class SoundBtn : MonoBehaviour {
+	private Animator itemAnimator;
+	
+	public void Awake ()
+	{
+		itemAnimator = (Animator) GetComponent(typeof(Animator));
+	}
+	
+	public void Start ()
+	{
+		if (!AppController.isSound) itemAnimator.SetTrigger("Off");
+	}
+	
+	public void Update ()
+	{
+		//For android:
+		if (Input.touchCount > 0) {
+			if (Input.GetTouch(0).phase == TouchPhase.Began) {
+				Vector3 Pos = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+				Vector2 touchPos = new Vector2(Pos.x, Pos.y);
+				if (gameObject.GetComponent<Collider2D>() == Physics2D.OverlapPoint(touchPos)) {
+					if (AppController.isSound) {
+						// play sound button.
+						SoundPoolInit.activity.Call<int>("playSound", 0, false);
+						AppController.isSound = false;
+						itemAnimator.SetTrigger("Off");
+					}
+					else if (!AppController.isSound) {
+						AppController.isSound = true;
+						itemAnimator.SetTrigger("On");
+					}
+				}
+			}
+		}
+	}
+}
