@@ -27,11 +27,7 @@ namespace UnityEngine
 		{
 			Input.touches = touches;
 			frameCount++;
-			foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken))
-			{
-				b.awoken = true;
-				Call(b, "Awake", out _);
-			}
+			foreach (MonoBehaviour b in Behaviours().Where(b => !b.awoken)) Awake(b);
 			foreach (MonoBehaviour b in Behaviours().Where(b => b.awoken && !b.started))
 			{
 				b.started = true;
@@ -54,6 +50,12 @@ namespace UnityEngine
 			Input.keyDown = KeyCode.None;
 		}
 
+		internal static void Awake(MonoBehaviour b)
+		{
+			b.awoken = true;
+			Call(b, "Awake", out _);
+		}
+
 		/// <summary>Drops the scene's objects but those kept by DontDestroyOnLoad.</summary>
 		public static void NewScene()
 		{
@@ -67,6 +69,7 @@ namespace UnityEngine
 			objects.Clear();
 			routines.Clear();
 			Time.time = 0;
+			Time.deltaTime = 0.02f;
 			Screen.width = 1280;
 			Screen.height = 800;
 			Input.mousePositionSet = new Vector3(0, 0, 0);

@@ -32,7 +32,14 @@ namespace UnityEngine
 		}
 
 		public bool activeSelf { get { return active; } }
-		public void SetActive(bool value) { active = value; }
+
+		/// <summary>An object shown for the first time wakes its components at once, as in the engine.</summary>
+		public void SetActive(bool value)
+		{
+			bool waking = value && !active;
+			active = value;
+			if (waking) foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToList()) Host.Awake(b);
+		}
 
 		public T AddComponent<T>() where T : Component, new()
 		{
