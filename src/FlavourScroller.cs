@@ -279,8 +279,8 @@ public class FlavourScroller : MonoBehaviour {
 		rowNo = (int)(x / (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)));
 
 
-		// The clamp allows numRows itself, which is one past the last valid row index.
-		rowNo = Mathf.Min(rowNo,numRows);
+		// A touch past the last row selects the last row.
+		rowNo = Mathf.Min(rowNo,numRows - 1);
 		return rowNo;
 	}
 

@@ -263,8 +263,8 @@ public class StickScroller : UnityEngine.MonoBehaviour
         yPos -= AppController.getMWidth(windowMargin.x);
         yPos -= AppController.getMWidth(listMargin.x);
         selected = ((int)((yPos) / ((AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)))));
-        // Capped at numRows, not numRows - 1, so a touch past the last row can give numRows.
-        selected = UnityEngine.Mathf.Min(selected, this.numRows);
+        // A touch past the last row selects the last row.
+        selected = UnityEngine.Mathf.Min(selected, this.numRows - 1);
         return selected;
     }
 

@@ -257,7 +257,7 @@ public class WTScroller : UnityEngine.MonoBehaviour
         xPos -= AppController.getMWidth(windowMargin.x);
         xPos -= AppController.getMWidth(listMargin.x);
         selected = ((int)((yPos) / ((AppController.getMHeight(rowSize.y) + AppController.getMHeight(buttonMargin.y)))));
-        selected = UnityEngine.Mathf.Min(selected, this.numRows);
+        selected = UnityEngine.Mathf.Min(selected, this.numRows - 1);
         // Row times 2 gives the left item; a touch right of the second column's x adds 1, e.g. row
         // 3 on the right gives item 7.
         selected *= 2;
