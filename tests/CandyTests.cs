@@ -79,13 +79,11 @@ public class CandyTests : SceneTest
 	{
 		AppController.flavourNoSelected = 1;
 		GameObject stickBtn = Place("Stick button", 3, collider: false), wrapBtn = Animated("Wrap button", 3);
-		GameObject ads = Place("Ads", collider: false);
-		ads.AddComponent<Ads>();
 		GameObject button = Place("Stick next");
 		StickNextBtn next = button.AddComponent<StickNextBtn>();
 		next.stickBtn = stickBtn;
 		next.wrapBtn = wrapBtn;
-		next.admobObj = ads;
+		next.admobObj = AdObject();
 		next.flavour = HiddenFlavours();
 		Host.Frame();
 		TapAt(0, 0);
@@ -188,14 +186,12 @@ public class CandyTests : SceneTest
 	{
 		AppController.gamePlayed = 3;
 		GameObject menu = Animated("Menu", 3), eat = Animated("Eat", 3), topping = Place("Topping button", 3, collider: false);
-		GameObject ads = Place("Ads", collider: false);
-		ads.AddComponent<Ads>();
 		GameObject button = Place("Finish");
 		NextBtnTouch finish = button.AddComponent<NextBtnTouch>();
 		finish.mainMenuBtn = menu;
 		finish.eatBtn = eat;
 		finish.toppingBtn = topping;
-		finish.admobInter = ads;
+		finish.admobInter = AdObject();
 		Host.Frame();
 		AppController.isScroller = true;
 		TapAt(0, 0);

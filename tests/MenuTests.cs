@@ -23,15 +23,11 @@ public class MenuTests : SceneTest
 		Assert.Equal(1, Calls("generateGAEvent(UX, GamePlayed, 7, null)"));
 	}
 
-	static GameObject Ad;
-
 	static BtnTouch MenuButton(int btn)
 	{
-		Ad = Place("Ads", collider: false);
-		Ad.AddComponent<Ads>();
 		BtnTouch button = Place("Button").AddComponent<BtnTouch>();
 		button.btn = btn;
-		button.chartBoostStatic = Ad;
+		button.chartBoostStatic = AdObject();
 		Host.Frame();
 		return button;
 	}
@@ -79,16 +75,21 @@ public class MenuTests : SceneTest
 		Assert.Single(Ads.asked);
 	}
 
-	[Fact]
-	public void SoundAndMusicTogglesFlipTheirSettingAndTrigger()
+	static void Toggles(out GameObject sound, out GameObject music)
 	{
-		GameObject sound = Place("Sound", -2);
+		sound = Place("Sound", -2);
 		sound.AddComponent<Animator>();
 		sound.AddComponent<SoundBtn>();
-		GameObject music = Place("Music", 2);
+		music = Place("Music", 2);
 		music.AddComponent<Animator>();
 		music.AddComponent<MusicBtn>();
 		Host.Frame();
+	}
+
+	[Fact]
+	public void SoundAndMusicTogglesFlipTheirSettingAndTrigger()
+	{
+		Toggles(out GameObject sound, out GameObject music);
 
 		TapAt(-2, 0);
 		Assert.False(AppController.isSound);
@@ -109,13 +110,7 @@ public class MenuTests : SceneTest
 	public void TogglesThatAreOffShowOffAtStart()
 	{
 		AppController.isSound = AppController.isMusic = false;
-		GameObject sound = Place("Sound", -2);
-		sound.AddComponent<Animator>();
-		sound.AddComponent<SoundBtn>();
-		GameObject music = Place("Music", 2);
-		music.AddComponent<Animator>();
-		music.AddComponent<MusicBtn>();
-		Host.Frame();
+		Toggles(out GameObject sound, out GameObject music);
 		Assert.Equal(new[] { "Off" }, Triggers(sound));
 		Assert.Equal(new[] { "Off" }, Triggers(music));
 	}

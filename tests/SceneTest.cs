@@ -39,6 +39,13 @@ public abstract class SceneTest
 		return o;
 	}
 
+	protected static GameObject AdObject()
+	{
+		GameObject ads = Place("Ads", collider: false);
+		ads.AddComponent<Ads>();
+		return ads;
+	}
+
 	protected static Vector2 OnScreen(float x, float y) { return Camera.main.WorldToScreenPoint(new Vector3(x, y, 0)); }
 
 	protected static void Tap(Vector2 screen)
