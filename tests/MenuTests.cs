@@ -6,8 +6,11 @@ public class MenuTests : SceneTest
 	[Fact]
 	public void GamePlayedCountSeedsTheStoreOnFirstLaunchAndReadsItBackLater()
 	{
+		AppController.gamePlayed = 0;
+		AppController.isPurchased = 1;
 		Place("Menu").AddComponent<GamePlayedCount>();
 		Host.Frame();
+		Assert.Equal(0, AppController.isPurchased);
 		Assert.Equal(1, PlayerPrefs.GetInt("GamePlayed"));
 		Assert.True(PlayerPrefs.HasKey("GamePurchased"));
 		Assert.Equal(0, PlayerPrefs.GetInt("GamePurchased"));
