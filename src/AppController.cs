@@ -35,4 +35,8 @@ public class AppController {
 	public static float getRWidth(float width) {
 		return width * referenceWidth / Screen.width;
 	}
+	
+	public static float getRHeight(float height) {
+		return height * referenceHeight / Screen.height;
+	}
 }

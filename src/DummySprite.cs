@@ -10,6 +10,7 @@ public class DummySprite : MonoBehaviour {
 	Texture2D originalSpriteTexture;
 	Texture2D originalTextureDummy;
 	Texture2D maskedSprite;
+	Sprite dummySprite;
 	Color colorPixel;
 	
 	private bool detected;
@@ -27,6 +28,13 @@ public class DummySprite : MonoBehaviour {
 	
 	public virtual void CreateDummySprite()
 	{
+		// The copy made for the previous image is released before a new one is made.
+		if(dummySprite != null)
+		{
+			Destroy(originalTextureDummy);
+			Destroy(dummySprite);
+		}
+		
 		//create dummy sprite and dummy sprite texture
 		originalSprite =  ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite;
 		originalSpriteTexture = originalSprite.texture;
@@ -42,7 +50,8 @@ public class DummySprite : MonoBehaviour {
 		originalTextureDummy.Apply();
 		
 
-		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = Sprite.Create (originalTextureDummy, originalSprite.rect, new Vector2(0.5f,0.5f), 100);
+		dummySprite = Sprite.Create (originalTextureDummy, originalSprite.rect, new Vector2(0.5f,0.5f), 100);
+		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = dummySprite;
 	 	
 		//get sprite texture
 		maskedSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
@@ -166,7 +175,7 @@ public class DummySprite : MonoBehaviour {
 			for (int y = 0; y < dummyTexture.height; y++)
 			{
 				//Get The Pixel postion for applying to mask
-				Vector2 bitCalc = new Vector2(AppController.getRWidth(bitPos.x)- (dummyTexture.width / 2) + x, AppController.getRWidth(bitPos.y) -(dummyTexture.height / 2) + y);
+				Vector2 bitCalc = new Vector2(AppController.getRWidth(bitPos.x)- (dummyTexture.width / 2) + x, AppController.getRHeight(bitPos.y) -(dummyTexture.height / 2) + y);
 				
 
 				//if I found a highlighted pixel and it's in the texture

@@ -186,9 +186,7 @@ public class FlavourScroller : MonoBehaviour {
 					
 					scrollPosition.x = scrollPosition.x + (deltaSpeed * Time.deltaTime);
 					
-					// This compares the normalised t against inertiaDuration, so the stop happens
-					// when t equals 0.75 with the default.
-					if(t >= inertiaDuration)
+					if(t >= 1)
 					{
 						scrollVelocity = 0;
 					}
@@ -217,7 +215,7 @@ public class FlavourScroller : MonoBehaviour {
 	public virtual void DoWindow(int windowID) 
 	{
 		Rect listRect = new Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), listSize.x, listSize.y);
-		Rect gridRect = new Rect(0, 0, numRows * (AppController.getMWidth(rowSize.x) + AppController.getMHeight(buttonMargin.x)), AppController.getMHeight(rowSize.y));
+		Rect gridRect = new Rect(0, 0, numRows * (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)), AppController.getMHeight(rowSize.y));
 
 		scrollPosition = GUI.BeginScrollView(listRect, scrollPosition, gridRect, false,false);
 

@@ -24,7 +24,7 @@ public class MusicBtn : MonoBehaviour {
 					
 					if (AppController.isMusic) {
 						// play sound button.
-						SoundPoolInit.activity.Call<int>("playSound", 0, false);
+						if (AppController.isSound) SoundPoolInit.activity.Call<int>("playSound", 0, false);
 						AudioListener.pause = true;
 						AppController.isMusic = false;
 						itemAnimator.SetTrigger("Off");

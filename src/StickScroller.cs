@@ -74,9 +74,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
                     elapsed /= inertiaDuration;
                     var v = UnityEngine.Mathf.Lerp(scrollVelocity, 0, elapsed);
                     scrollPosition.x += (v * UnityEngine.Time.deltaTime);
-                    // This compares the fraction with inertiaDuration itself, so with 0.75 the
-                    // velocity is cleared at 0.75 of the duration.
-                    if (elapsed >= inertiaDuration)
+                    if (elapsed >= 1)
                     {
                         scrollVelocity = 0;
                     }
@@ -216,7 +214,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
         var list = new UnityEngine.Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), listSize.x, listSize.y);
         // The content width is numRows times one row plus margin, so BeginScrollView can scroll
         // across every row.
-        var viewableArea = new UnityEngine.Rect(0, 0, (numRows * (AppController.getMWidth(rowSize.x) + AppController.getMHeight(buttonMargin.x))), AppController.getMHeight(rowSize.y)); //calc the whole list size
+        var viewableArea = new UnityEngine.Rect(0, 0, (numRows * (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x))), AppController.getMHeight(rowSize.y)); //calc the whole list size
         scrollPosition = UnityEngine.GUI.BeginScrollView(list, scrollPosition, viewableArea, false, false);
         // GUI ScrollViews need to know the SIZE of ALL the content between Begin~EndScrollView.
         rBtn = new UnityEngine.Rect((AppController.getMWidth(buttonMargin.x)), (AppController.getMHeight(buttonMargin.y)), (AppController.getMWidth(rowSize.x)), (AppController.getMHeight(rowSize.y))); // horizontal slider

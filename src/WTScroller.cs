@@ -65,11 +65,11 @@ public class WTScroller : UnityEngine.MonoBehaviour
                     elapsed = UnityEngine.Time.time;
                     elapsed -= timeTouchPhaseEnded;
                     // Uses the same inertia timing as StickScroller: a fraction of
-                    // inertiaDuration, cleared once it reaches inertiaDuration.
+                    // inertiaDuration, cleared once it reaches 1.
                     elapsed /= inertiaDuration;
                     var v = UnityEngine.Mathf.Lerp(scrollVelocity, 0, elapsed);
                     scrollPosition.y += (v * UnityEngine.Time.deltaTime);
-                    if (elapsed >= inertiaDuration)
+                    if (elapsed >= 1)
                     {
                         scrollVelocity = 0;
                     }

@@ -48,6 +48,12 @@ public class EatingTests : SceneTest
 		Assert.Equal(1, Alpha(candy, 50, 50));
 		Assert.Equal(1, art.GetPixel(77, 30).a);
 		Assert.Equal(1, Calls("playSound(1, False)"));
+
+		// A screen scaled less down than across still bites under the finger.
+		Screen.height = 720;
+		TapAt(0, -0.2f);
+		Assert.Equal(0, Alpha(candy, 47, 34));
+		Assert.Equal(1, Alpha(candy, 47, 23));
 	}
 
 	[Fact]

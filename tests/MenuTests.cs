@@ -99,7 +99,7 @@ public class MenuTests : SceneTest
 		TapAt(2, 0);
 		Assert.False(AppController.isMusic);
 		Assert.True(AudioListener.pause);
-		Assert.Equal(2, Calls("playSound"));
+		Assert.Equal(1, Calls("playSound"));
 
 		TapAt(-2, 0);
 		TapAt(2, 0);

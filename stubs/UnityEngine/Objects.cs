@@ -8,6 +8,12 @@ namespace UnityEngine
 {
 	public class Object
 	{
+		/// <summary>The engine frees an object's own memory here; the stand-in's objects are plain
+		/// managed ones that the garbage collector frees once nothing holds them.</summary>
+		public static void Destroy(Object obj)
+		{
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject owner = target as GameObject ?? (target as Component)?.gameObject;
