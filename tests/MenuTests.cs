@@ -176,7 +176,7 @@ public class MenuTests : SceneTest
 		for (int scene = 0; scene < 2; scene++)
 		{
 			Host.NewScene();
-			Place("Ads", collider: false).AddComponent<Ads>();
+			AdObject();
 			Host.Frame();
 		}
 		Assert.Equal(new[] { "main menu" }, Ads.asked);
