@@ -21,8 +21,8 @@ public class ItemDrag2 : UnityEngine.MonoBehaviour
         if (!AppController.isEating && AppController.itemDrag)
             if (UnityEngine.Input.touchCount == 1)
             {
-                UnityEngine.Vector3 tmp237 = (UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position));
-                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(tmp237.x, tmp237.y);
+                UnityEngine.Vector3 wp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position);
+                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(wp.x, wp.y);
                 // A drag starts only when the touch begins on this object's own collider, which
                 // must be the one OverlapPoint returns at that point.
                 if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began && !detected && this.GetComponent<UnityEngine.Collider2D>() == UnityEngine.Physics2D.OverlapPoint(touchPos))

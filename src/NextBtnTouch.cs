@@ -32,8 +32,8 @@ public class NextBtnTouch : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
-                UnityEngine.Vector3 tmp238 = (UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position));
-                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(tmp238.x, tmp238.y);
+                UnityEngine.Vector3 wp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position);
+                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(wp.x, wp.y);
                 if (this.GetComponent<UnityEngine.Collider2D>() == UnityEngine.Physics2D.OverlapPoint(touchPos))
                 {
                     if (AppController.isSound)

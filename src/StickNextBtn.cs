@@ -28,8 +28,8 @@ public class StickNextBtn : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
-                UnityEngine.Vector3 tmp239 = (UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position));
-                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(tmp239.x, tmp239.y);
+                UnityEngine.Vector3 wp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position);
+                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(wp.x, wp.y);
                 if (this.GetComponent<UnityEngine.Collider2D>() == UnityEngine.Physics2D.OverlapPoint(touchPos))
                 {
                     if (AppController.isSound)

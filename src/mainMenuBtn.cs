@@ -18,8 +18,8 @@ public class mainMenuBtn : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
-                UnityEngine.Vector3 tmp240 = (UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position));
-                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(tmp240.x, tmp240.y);
+                UnityEngine.Vector3 wp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position);
+                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(wp.x, wp.y);
                 if (this.GetComponent<UnityEngine.Collider2D>() == UnityEngine.Physics2D.OverlapPoint(touchPos))
                 {
                     if (AppController.isSound)

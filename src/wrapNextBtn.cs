@@ -26,8 +26,8 @@ public class wrapNextBtn : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
             {
-                UnityEngine.Vector3 tmp241 = (UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position));
-                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(tmp241.x, tmp241.y);
+                UnityEngine.Vector3 wp = UnityEngine.Camera.main.ScreenToWorldPoint(UnityEngine.Input.GetTouch(0).position);
+                UnityEngine.Vector2 touchPos = new UnityEngine.Vector2(wp.x, wp.y);
                 if (this.GetComponent<UnityEngine.Collider2D>() == UnityEngine.Physics2D.OverlapPoint(touchPos))
                 {
                     if (AppController.isSound)
