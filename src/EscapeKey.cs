@@ -25,7 +25,5 @@ public class EscapeKey : UnityEngine.MonoBehaviour
                 // scene.
                 UnityEngine.Application.LoadLevel(escapebtn -= 1);
             }
-
-        return;
     }
 }

@@ -50,9 +50,5 @@ public class ItemDrag2 : UnityEngine.MonoBehaviour
                 // Any touch count other than one releases the piece.
                 detected = false;
             }
-        else
-        {
-            return;
-        }
     }
 }

@@ -53,7 +53,5 @@ public class NextBtnTouch : UnityEngine.MonoBehaviour
                 }
             }
         }
-
-        return;
     }
 }

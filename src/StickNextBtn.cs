@@ -44,7 +44,5 @@ public class StickNextBtn : UnityEngine.MonoBehaviour
                 }
             }
         }
-
-        return;
     }
 }

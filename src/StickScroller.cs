@@ -185,10 +185,6 @@ public class StickScroller : UnityEngine.MonoBehaviour
                 }
             }
         }
-        else
-        {
-            return;
-        }
     }
 
     public virtual void OnGUI()
@@ -202,10 +198,6 @@ public class StickScroller : UnityEngine.MonoBehaviour
             this.listSize = new UnityEngine.Vector2(this.windowRect.width - 2 * AppController.getMWidth(listMargin.x), this.windowRect.height - 2 * AppController.getMHeight(listMargin.y));
             // placing our list within a window:
             UnityEngine.GUI.Window(this.scrollerNo, this.windowRect, new UnityEngine.GUI.WindowFunction(this.DoWindow), string.Empty, rowSelectedStyle);
-        }
-        else
-        {
-            return;
         }
     }
 

@@ -171,10 +171,6 @@ public class WTScroller : UnityEngine.MonoBehaviour
                 }
             }
         }
-        else
-        {
-            return;
-        }
     }
 
     public virtual void OnGUI()
@@ -186,10 +182,6 @@ public class WTScroller : UnityEngine.MonoBehaviour
             this.listSize = new UnityEngine.Vector2(this.windowRect.width - 2 * AppController.getMWidth(listMargin.x), this.windowRect.height - 2 * AppController.getMHeight(listMargin.y));
             // placing our list within a window:
             UnityEngine.GUI.Window(scrollerNo, this.windowRect, new UnityEngine.GUI.WindowFunction(this.DoWindow), string.Empty, this.rowSelectedStyle);
-        }
-        else
-        {
-            return;
         }
     }
 

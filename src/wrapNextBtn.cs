@@ -38,7 +38,5 @@ public class wrapNextBtn : UnityEngine.MonoBehaviour
                 }
             }
         }
-
-        return;
     }
 }
