@@ -230,8 +230,7 @@ public class FlavourScroller : MonoBehaviour {
 			if(rBtn.xMax >= scrollPosition.x && rBtn.xMin <= scrollPosition.x + listRect.width)
 			{
 				
-				bool btn = false;
-				btn = GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
+				GUI.Button(rBtn, string.Empty, optionsSkin.customStyles[i]);
 
 				if(AppController.isPurchased == 0)
 				{
@@ -241,7 +240,7 @@ public class FlavourScroller : MonoBehaviour {
 					
 						// Style index numRows is the padlock, so the skin needs numRows + 1 custom
 						// styles.
-						btn = GUI.Button(lockRect, string.Empty, optionsSkin.customStyles[numRows]);
+						GUI.Button(lockRect, string.Empty, optionsSkin.customStyles[numRows]);
 					}
 				}
 					
@@ -260,11 +259,6 @@ public class FlavourScroller : MonoBehaviour {
 		
 		int rowNo = -1;
 		
-		Vector2 listSize = new Vector2(windowRect.width - 2 * AppController.getMWidth(listMargin.x),windowRect.height - 2 * AppController.getMHeight(listMargin.y));
-		Rect listRect = new Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), listSize.x, listSize.y);
-		
-		
-	
 		// Converts screen x to a content x by adding the scroll offset and removing both left
 		// margins, then divides by the row pitch.
 		float x = touchPos.x;

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 /// <summary>
 /// Horizontal IMGUI list of stick items, with drag scrolling, inertia, tap selection and lock
@@ -11,7 +10,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GUISkin optionsSkin;
     public UnityEngine.GUIStyle rowSelectedStyle;
-    private int selected =  - 1;
+    private int selected = -1;
     private float scrollVelocity;
     private float timeTouchPhaseEnded;
     private float previousDelta;
@@ -62,12 +61,11 @@ public class StickScroller : UnityEngine.MonoBehaviour
             {
                 // With no touch or more than one, any pending selection is dropped and only
                 // inertia runs.
-                selected =  - 1;
+                selected = -1;
                 if (scrollVelocity != 0)
                 {
                     // decrease scrollVelocity over time:
-                    var elapsed = 0f;
-                    elapsed = UnityEngine.Time.time;
+                    var elapsed = UnityEngine.Time.time;
                     elapsed -= timeTouchPhaseEnded;
                     // elapsed is a fraction of inertiaDuration; Lerp clamps it, so velocity
                     // reaches 0 once elapsed passes 1.
@@ -84,11 +82,10 @@ public class StickScroller : UnityEngine.MonoBehaviour
             {
                 // We have a single touch on this scroll view's list:
                 UnityEngine.Touch touch = UnityEngine.Input.touches[0];
-                bool isInsideList = false;
-                isInsideList = IsTouchInsideList(touch.position);
+                bool isInsideList = IsTouchInsideList(touch.position);
                 // The row pressed on Began is kept until Ended; any sideways move over 5 pixels
                 // clears it and turns the tap into a scroll.
-                if (touch.phase == UnityEngine.TouchPhase.Began && isInsideList != false)
+                if (touch.phase == UnityEngine.TouchPhase.Began && isInsideList)
                 {
                     // Decelerate the list:
                     selected = TouchToRowIndex(touch.position);
@@ -98,15 +95,15 @@ public class StickScroller : UnityEngine.MonoBehaviour
                 else if (touch.phase == UnityEngine.TouchPhase.Canceled || !isInsideList)
                 {
                     // The user moved their finger outside the list or the touch was cancelled:
-                    selected =  - 1;
+                    selected = -1;
                     previousDelta = 0;
                 }
-                else if (touch.phase == UnityEngine.TouchPhase.Moved && isInsideList != false)
+                else if (touch.phase == UnityEngine.TouchPhase.Moved && isInsideList)
                 {
                     // The user moved their finger on the list:
                     if (touch.deltaPosition.x > 5 || touch.deltaPosition.x < -5)
                     {
-                        selected =  - 1;
+                        selected = -1;
                         previousDelta = touch.deltaPosition.x;
                         scrollPosition.x += touch.deltaPosition.x;
                     }
@@ -172,7 +169,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
                                 OnSelectionSucceed(selected);
                             }
 
-                            selected =  - 1;
+                            selected = -1;
                         }
                         else
                         {
@@ -197,7 +194,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
             this.windowRect = new UnityEngine.Rect(AppController.getMWidth(5.0f), AppController.getMHeight(20.0f), UnityEngine.Screen.width - 2 * AppController.getMWidth(windowMargin.x), UnityEngine.Screen.height - 2 * AppController.getMHeight(windowMargin.y));
             this.listSize = new UnityEngine.Vector2(this.windowRect.width - 2 * AppController.getMWidth(listMargin.x), this.windowRect.height - 2 * AppController.getMHeight(listMargin.y));
             // placing our list within a window:
-            UnityEngine.GUI.Window(this.scrollerNo, this.windowRect, new UnityEngine.GUI.WindowFunction(this.DoWindow), string.Empty, rowSelectedStyle);
+            UnityEngine.GUI.Window(this.scrollerNo, this.windowRect, this.DoWindow, string.Empty, rowSelectedStyle);
         }
     }
 
@@ -218,15 +215,14 @@ public class StickScroller : UnityEngine.MonoBehaviour
             // only drawing buttons inside the ScrollView rect
             if (!(rBtn.xMax < scrollPosition.x) && !(rBtn.xMin > (scrollPosition.x + list.width)))
             {
-                var pressed = false;
                 // customStyles must hold numRows row styles followed by one lock style at index
                 // numRows.
-                pressed = UnityEngine.GUI.Button(rBtn, string.Empty, this.optionsSkin.customStyles[i]);
+                UnityEngine.GUI.Button(rBtn, string.Empty, this.optionsSkin.customStyles[i]);
                 if (AppController.isPurchased == 0 && CheckUnlockState(i))
                 {
                     // The lock overlay is drawn only when nothing is purchased and the row is
                     // still locked.
-                    pressed = UnityEngine.GUI.Button(lockRect, string.Empty, this.optionsSkin.customStyles[numRows]);
+                    UnityEngine.GUI.Button(lockRect, string.Empty, this.optionsSkin.customStyles[numRows]);
                 }
             }
 
@@ -244,27 +240,23 @@ public class StickScroller : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual int TouchToRowIndex(UnityEngine.Vector2 touchPos)
     {
-        var selected =  - 1;
-        var insideList = new UnityEngine.Vector2((this.windowRect.width - 2 * AppController.getMWidth(listMargin.x)), (this.windowRect.height - 2 * AppController.getMHeight(listMargin.y)));
-        var listArea = new UnityEngine.Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), insideList.x, insideList.y);
-        var yPos = 0.0f;
-        yPos = (float)touchPos.x;
-        yPos += (float)scrollPosition.x;
-        yPos -= AppController.getMWidth(windowMargin.x);
-        yPos -= AppController.getMWidth(listMargin.x);
-        selected = ((int)((yPos) / ((AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)))));
+        var xPos = touchPos.x;
+        xPos += scrollPosition.x;
+        xPos -= AppController.getMWidth(windowMargin.x);
+        xPos -= AppController.getMWidth(listMargin.x);
+        var rowNo = (int)(xPos / (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)));
         // A touch past the last row selects the last row.
-        selected = UnityEngine.Mathf.Min(selected, this.numRows - 1);
-        return selected;
+        rowNo = UnityEngine.Mathf.Min(rowNo, this.numRows - 1);
+        return rowNo;
     }
 
     public virtual bool IsTouchInsideList(UnityEngine.Vector2 touchPos)
     {
         // Touch y runs from the bottom of the screen while GUI y runs from the top, so it is
         // flipped before the Contains test.
-        var insideList = new UnityEngine.Vector2((touchPos.x), (UnityEngine.Screen.height - touchPos.y));
+        var guiPoint = new UnityEngine.Vector2(touchPos.x, UnityEngine.Screen.height - touchPos.y);
         var viewPort = new UnityEngine.Rect((AppController.getMWidth(listMargin.x) + this.windowRect.x), (AppController.getMHeight(listMargin.y) + this.windowRect.y), listSize.x, listSize.y);
-        return viewPort.Contains(insideList);
+        return viewPort.Contains(guiPoint);
     }
 
     public virtual bool CheckUnlockState(int rowNo)
@@ -280,7 +272,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
         stick.SetActive(true);
         // The sprite is loaded from Resources at path followed by the row number, e.g. path plus
         // "3" for row 3.
-        buttonSprite.sprite = (UnityEngine.Sprite)UnityEngine.Resources.Load(path + (rowNo), typeof(UnityEngine.Sprite));
+        buttonSprite.sprite = (UnityEngine.Sprite)UnityEngine.Resources.Load(path + rowNo, typeof(UnityEngine.Sprite));
         UnityEngine.Debug.Log("!@!@@@@! :" + path + rowNo);
         this.gameObject.SetActive(false);
     }
@@ -290,7 +282,7 @@ public class StickScroller : UnityEngine.MonoBehaviour
         var item = unlockedArray[rowNo];
         // toPlay tells the purchase dialog how many more games unlock the item, e.g. threshold 5
         // with 2 played gives 3.
-        AppController.toPlay = (item - AppController.gamePlayed);
+        AppController.toPlay = item - AppController.gamePlayed;
         AppController.showPurchaseDialogue = true;
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 
 /// <summary>
 /// Vertical IMGUI grid with two items per row, using the same drag, inertia, select and lock logic
@@ -11,7 +10,7 @@ public class WTScroller : UnityEngine.MonoBehaviour
 {
     public UnityEngine.GUISkin optionsSkin;
     public UnityEngine.GUIStyle rowSelectedStyle;
-    private int selected =  - 1;
+    private int selected = -1;
     private float scrollVelocity;
     private float timeTouchPhaseEnded;
     private float previousDelta;
@@ -57,12 +56,11 @@ public class WTScroller : UnityEngine.MonoBehaviour
         {
             if (UnityEngine.Input.touchCount != 1)
             {
-                selected =  - 1;
+                selected = -1;
                 if (scrollVelocity != 0)
                 {
                     // decrease scrollVelocity over time:
-                    var elapsed = 0f;
-                    elapsed = UnityEngine.Time.time;
+                    var elapsed = UnityEngine.Time.time;
                     elapsed -= timeTouchPhaseEnded;
                     // Uses the same inertia timing as StickScroller: a fraction of
                     // inertiaDuration, cleared once it reaches 1.
@@ -79,9 +77,8 @@ public class WTScroller : UnityEngine.MonoBehaviour
             {
                 // We have a single touch on this scroll view's list:
                 UnityEngine.Touch touch = UnityEngine.Input.touches[0];
-                bool isInsideList = false;
-                isInsideList = IsTouchInsideList(touch.position);
-                if (touch.phase == UnityEngine.TouchPhase.Began && isInsideList != false)
+                bool isInsideList = IsTouchInsideList(touch.position);
+                if (touch.phase == UnityEngine.TouchPhase.Began && isInsideList)
                 {
                     // Decelerate the list:
                     selected = TouchToRowIndex(touch.position);
@@ -91,15 +88,15 @@ public class WTScroller : UnityEngine.MonoBehaviour
                 else if (touch.phase == UnityEngine.TouchPhase.Canceled || !isInsideList)
                 {
                     // The user moved their finger outside the list or the touch was cancelled:
-                    selected =  - 1;
+                    selected = -1;
                     previousDelta = 0;
                 }
-                else if (touch.phase == UnityEngine.TouchPhase.Moved && isInsideList != false)
+                else if (touch.phase == UnityEngine.TouchPhase.Moved && isInsideList)
                 {
                     // The user moved their finger on the list:
                     if (touch.deltaPosition.y > 5 || touch.deltaPosition.y < -5)
                     {
-                        selected =  - 1;
+                        selected = -1;
                         previousDelta = touch.deltaPosition.y;
                         scrollPosition.y += touch.deltaPosition.y;
                     }
@@ -156,7 +153,7 @@ public class WTScroller : UnityEngine.MonoBehaviour
                                 OnSelectionSucceed(selected);
                             }
 
-                            selected =  - 1;
+                            selected = -1;
                             previousDelta = 0;
                             scrollVelocity = 0;
                         }
@@ -181,7 +178,7 @@ public class WTScroller : UnityEngine.MonoBehaviour
             this.windowRect = new UnityEngine.Rect(AppController.getMWidth(this.windowMargin.x), AppController.getMHeight(this.windowMargin.y), UnityEngine.Screen.width - 2 * AppController.getMWidth(windowMargin.x), UnityEngine.Screen.height - 2 * AppController.getMHeight(windowMargin.y));
             this.listSize = new UnityEngine.Vector2(this.windowRect.width - 2 * AppController.getMWidth(listMargin.x), this.windowRect.height - 2 * AppController.getMHeight(listMargin.y));
             // placing our list within a window:
-            UnityEngine.GUI.Window(scrollerNo, this.windowRect, new UnityEngine.GUI.WindowFunction(this.DoWindow), string.Empty, this.rowSelectedStyle);
+            UnityEngine.GUI.Window(scrollerNo, this.windowRect, this.DoWindow, string.Empty, this.rowSelectedStyle);
         }
     }
 
@@ -205,20 +202,19 @@ public class WTScroller : UnityEngine.MonoBehaviour
             // only drawing buttons inside the ScrollView rect
             if (!(rBtn.yMax < scrollPosition.y) && !(rBtn.yMin > (scrollPosition.y + list.height)))
             {
-                var pressed = false;
-                pressed = UnityEngine.GUI.Button(rBtn, string.Empty, this.optionsSkin.customStyles[i]);
-                pressed = UnityEngine.GUI.Button(rBtnC1, string.Empty, this.optionsSkin.customStyles[i + 1]);
+                UnityEngine.GUI.Button(rBtn, string.Empty, this.optionsSkin.customStyles[i]);
+                UnityEngine.GUI.Button(rBtnC1, string.Empty, this.optionsSkin.customStyles[i + 1]);
                 if (AppController.isPurchased == 0)
                 {
                     if (CheckUnlockState(i))
                     {
                         // The lock style sits at index numItems, after every item style.
-                        pressed = UnityEngine.GUI.Button(lockRect, string.Empty, this.optionsSkin.customStyles[numItems]);
+                        UnityEngine.GUI.Button(lockRect, string.Empty, this.optionsSkin.customStyles[numItems]);
                     }
 
                     if (CheckUnlockState(i + 1))
                     {
-                        pressed = UnityEngine.GUI.Button(lockRectC1, string.Empty, this.optionsSkin.customStyles[numItems]);
+                        UnityEngine.GUI.Button(lockRectC1, string.Empty, this.optionsSkin.customStyles[numItems]);
                     }
                 }
             }
@@ -235,37 +231,32 @@ public class WTScroller : UnityEngine.MonoBehaviour
 
     public virtual int TouchToRowIndex(UnityEngine.Vector2 touchPos)
     {
-        var selected =  - 1;
-        var insideList = new UnityEngine.Vector2((this.windowRect.width - 2 * AppController.getMWidth(listMargin.x)), (this.windowRect.height - 2 * AppController.getMHeight(listMargin.y)));
-        var listArea = new UnityEngine.Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), insideList.x, insideList.y);
-        var yPos = 0.0f;
-        var xPos = 0.0f;
         // Flips touch y to GUI top-down coordinates before adding the scroll offset.
-        yPos = (((float)UnityEngine.Screen.height) - touchPos.y);
-        xPos = (float)touchPos.x;
-        yPos += (float)scrollPosition.y;
+        var yPos = UnityEngine.Screen.height - touchPos.y;
+        var xPos = touchPos.x;
+        yPos += scrollPosition.y;
         yPos -= AppController.getMHeight(windowMargin.y);
         yPos -= AppController.getMHeight(listMargin.y);
         xPos -= AppController.getMWidth(windowMargin.x);
         xPos -= AppController.getMWidth(listMargin.x);
-        selected = ((int)((yPos) / ((AppController.getMHeight(rowSize.y) + AppController.getMHeight(buttonMargin.y)))));
-        selected = UnityEngine.Mathf.Min(selected, this.numRows - 1);
+        var itemIndex = (int)(yPos / (AppController.getMHeight(rowSize.y) + AppController.getMHeight(buttonMargin.y)));
+        itemIndex = UnityEngine.Mathf.Min(itemIndex, this.numRows - 1);
         // Row times 2 gives the left item; a touch right of the second column's x adds 1, e.g. row
         // 3 on the right gives item 7.
-        selected *= 2;
+        itemIndex *= 2;
         if (!(xPos <= rBtnC1.x))
         {
-            selected++;
+            itemIndex++;
         }
 
-        return selected;
+        return itemIndex;
     }
 
     public virtual bool IsTouchInsideList(UnityEngine.Vector2 touchPos)
     {
-        var insideList = new UnityEngine.Vector2((touchPos.x), (UnityEngine.Screen.height - touchPos.y));
+        var guiPoint = new UnityEngine.Vector2(touchPos.x, UnityEngine.Screen.height - touchPos.y);
         var viewPort = new UnityEngine.Rect((AppController.getMWidth(listMargin.x) + this.windowRect.x), (AppController.getMHeight(listMargin.y) + this.windowRect.y), listSize.x, listSize.y);
-        return viewPort.Contains(insideList);
+        return viewPort.Contains(guiPoint);
     }
 
     public virtual bool CheckUnlockState(int rowNo)
@@ -281,14 +272,14 @@ public class WTScroller : UnityEngine.MonoBehaviour
         AppController.isScroller = false;
         this.ScrollerBtn.SetActive(true);
         nextBtn.SetActive(true);
-        this.spriteChanger.SpriteChange(path + (rowNo));
+        this.spriteChanger.SpriteChange(path + rowNo);
         this.gameObject.SetActive(false);
     }
 
     public virtual void OnSelectionFailed(int rowNo)
     {
         var item = unlockedArray[rowNo];
-        AppController.toPlay = (item - AppController.gamePlayed);
+        AppController.toPlay = item - AppController.gamePlayed;
         AppController.showPurchaseDialogue = true;
     }
 }
