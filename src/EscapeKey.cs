@@ -10,8 +10,7 @@ public class EscapeKey : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        // -1 is Unity's SleepTimeout.NeverSleep value, which keeps the screen on.
-        UnityEngine.Screen.sleepTimeout = -1;
+        UnityEngine.Screen.sleepTimeout = UnityEngine.SleepTimeout.NeverSleep;
     }
 
     public virtual void Update()
