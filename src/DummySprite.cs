@@ -9,7 +9,7 @@ public class DummySprite : MonoBehaviour {
 	Sprite originalSprite;
 	Texture2D originalSpriteTexture;
 	Texture2D originalTextureDummy;
-	Texture2D maskedSprite;
+	Texture2D maskedTexture;
 	Sprite dummySprite;
 	Color colorPixel;
 	
@@ -54,7 +54,7 @@ public class DummySprite : MonoBehaviour {
 		((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = dummySprite;
 	 	
 		//get sprite texture
-		maskedSprite = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
+		maskedTexture = ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite.texture;
 		
 	}
 	
@@ -153,20 +153,18 @@ public class DummySprite : MonoBehaviour {
 	{
 		Debug.Log("Eating");
 
-		//Calculate Bit Possition
+		//Calculate Bite Position
 
 		Vector3 screenPosition = Camera.main.WorldToScreenPoint(transform.position);
 		Vector2 screenPoint = new Vector2(screenPosition.x, screenPosition.y);
 		// The bottom-left of the sprite on screen is its screen centre minus half the scaled
 		// texture size.
-		Vector2 pixelPossition = new Vector2(screenPoint.x - AppController.getMWidth(maskedSprite.width) / 2, screenPoint.y - AppController.getMHeight(maskedSprite.height) / 2);
+		Vector2 pixelPosition = new Vector2(screenPoint.x - AppController.getMWidth(maskedTexture.width) / 2, screenPoint.y - AppController.getMHeight(maskedTexture.height) / 2);
 	
-		Debug.Log("pixelPossition :" + pixelPossition);
+		Debug.Log("pixelPosition :" + pixelPosition);
 		Debug.Log("touchPos : " + touchPos);
 
-		Vector2 bitPos;
-		
-		bitPos = new Vector2(touchPos.x - pixelPossition.x, touchPos.y - pixelPossition.y);
+		Vector2 bitePos = new Vector2(touchPos.x - pixelPosition.x, touchPos.y - pixelPosition.y);
 		
 	
 		//Need to loop through the pixels
@@ -175,16 +173,16 @@ public class DummySprite : MonoBehaviour {
 			for (int y = 0; y < dummyTexture.height; y++)
 			{
 				//Get The Pixel postion for applying to mask
-				Vector2 bitCalc = new Vector2(AppController.getRWidth(bitPos.x)- (dummyTexture.width / 2) + x, AppController.getRHeight(bitPos.y) -(dummyTexture.height / 2) + y);
+				Vector2 bitePixel = new Vector2(AppController.getRWidth(bitePos.x)- (dummyTexture.width / 2) + x, AppController.getRHeight(bitePos.y) -(dummyTexture.height / 2) + y);
 				
 
 				//if I found a highlighted pixel and it's in the texture
-				if(dummyTexture.GetPixel(x,y).a == 0 && bitCalc.x < maskedSprite.width && bitCalc.x > 0 &&  bitCalc.y < maskedSprite.height  && bitCalc.y > 0 )
+				if(dummyTexture.GetPixel(x,y).a == 0 && bitePixel.x < maskedTexture.width && bitePixel.x > 0 &&  bitePixel.y < maskedTexture.height  && bitePixel.y > 0 )
 				{
-					colorPixel = maskedSprite.GetPixel(Mathf.FloorToInt(bitCalc.x),Mathf.FloorToInt(bitCalc.y));
+					colorPixel = maskedTexture.GetPixel(Mathf.FloorToInt(bitePixel.x),Mathf.FloorToInt(bitePixel.y));
 					colorPixel.a = 0;
 					
-					maskedSprite.SetPixel(Mathf.FloorToInt(bitCalc.x),Mathf.FloorToInt(bitCalc.y),colorPixel);
+					maskedTexture.SetPixel(Mathf.FloorToInt(bitePixel.x),Mathf.FloorToInt(bitePixel.y),colorPixel);
 				}
 				
 			}
@@ -192,7 +190,7 @@ public class DummySprite : MonoBehaviour {
 	
 		
 		// One Apply after the loop uploads every changed pixel at once instead of per pixel.
-		maskedSprite.Apply();	
+		maskedTexture.Apply();	
 		
 	}
 }
