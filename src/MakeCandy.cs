@@ -21,9 +21,9 @@ public class MakeCandy : MonoBehaviour {
 	public virtual void Awake() {
 		arrowsAnimator = (Animator)arrow.GetComponent(typeof(Animator));
 
-		flavourAnimator = new Animator[(flavour).Length];
+		flavourAnimator = new Animator[flavour.Length];
 		
-		for(int i=0; i< (flavour).Length; i++)
+		for(int i=0; i< flavour.Length; i++)
 			flavourAnimator[i] = (Animator)flavour[i].GetComponent(typeof(Animator));
 	}
 	
